@@ -3,11 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Random = UnityEngine.Random;
-using UnityEngine.EventSystems;
 using UnityEngine.Advertisements;
-using DG.Tweening;
-using UnityEngine.Audio;
-using KGFUtils.Settings;
 
 
 
