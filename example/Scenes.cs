@@ -26,6 +26,7 @@ public static class Scenes {
 		var go = new GameObject(name) { tag = tag };
 		go.transform.parent = parent?.transform;
 		go.transform.localPosition = new Vector3(x, y, 0);
+		go.transform.localEulerAngles = Vector3.zero;
 		go.SetActive(active);
 		return go;
 	}
@@ -113,7 +114,7 @@ public static class Scenes {
 		// The player, with the five guns and five characters to choose from.
 		var player = Obj("Player", tag: "Player");
 		gpm.player = player;
-		Add<Rigidbody>(player);
+		Add<Rigidbody>(player).drag = 5;
 		Body<Collider>(player, 1);
 		Add<Animator>(player);
 		Add<vShooterManager>(player);
@@ -209,15 +210,15 @@ public static class Scenes {
 		Add<Rigidbody>(grenade);
 		Body<Collider>(grenade, 0.2f);
 		Add<Grenade>(grenade).explosionEffect = Engine.Prefab(Obj("Explosion"));
-		gpm.throwForce = 4;
+		gpm.throwForce = 1;
 
-		// The levels: each with its starting point and its mission point, which is the safe point
-		// on the levels that have one.
+		// The levels, 100 apart: each with its starting point and its mission point, which is the
+		// safe point on the levels that have one.
 		var blood = Engine.Prefab(Obj("BloodSplash"));
 		lm.levels = new GameObject[20];
 		lm.startingPoints = new GameObject[20];
 		for (int n = 1; n <= 20; n++) {
-			var level = lm.levels[n - 1] = Obj("Level" + n, active: false);
+			var level = lm.levels[n - 1] = Obj("Level" + n, active: false, x: 100 * (n - 1));
 			lm.startingPoints[n - 1] = Obj("StartingPoint" + n, level);
 			bool safePoint = new[] { 4, 6, 8, 10, 12, 14, 15 }.All(k => k != n);
 			var point = Obj(safePoint ? "SafePoint" + n : "Mission" + n, level, x: 30, tag: safePoint ? "Finish" : "Untagged");
@@ -317,9 +318,11 @@ public static class Scenes {
 		var zombie = Obj(name, level, x: x, tag: tag);
 		zombie.layer = 8;
 		zombie.transform.localEulerAngles = new Vector3(0, 270, 0);
-		Add<Rigidbody>(zombie).isKinematic = true;
+		var body = Add<Rigidbody>(zombie);
+		body.isKinematic = true;
+		body.drag = 5;
 		Body<BoxCollider>(zombie, 1);
-		Add<NavMeshAgent>(zombie);
+		Add<NavMeshAgent>(zombie).stoppingDistance = 1.5f;
 		Add<Animator>(zombie);
 		var ai = Add<EnemyAI>(zombie);
 		ai.currentHealth = 100;

@@ -78,10 +78,14 @@ namespace UnityEngine {
 
 namespace UnityEngine.AI {
 
-	/// <summary>Walks its object straight to the destination at its speed while enabled.</summary>
+	/// <summary>
+	/// Walks its object straight toward the destination at its speed while enabled, and stops at
+	/// stoppingDistance from it.
+	/// </summary>
 	public class NavMeshAgent : Behaviour {
 
 		public float speed = 3.5f;
+		public float stoppingDistance;
 		public Vector3 destination;
 		bool hasPath;
 
@@ -93,8 +97,9 @@ namespace UnityEngine.AI {
 
 		void Update() {
 			Vector3 left = destination - transform.position;
-			if (hasPath) {
-				transform.position += left.magnitude <= speed * Time.deltaTime ? left : left.normalized * speed * Time.deltaTime;
+			float step = System.Math.Min(speed * Time.deltaTime, left.magnitude - stoppingDistance);
+			if (hasPath && step > 0) {
+				transform.position += left.normalized * step;
 			}
 		}
 	}

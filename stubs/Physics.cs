@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's physics (UnityEngine): every collider is a sphere of a radius
-// around its object. Rigidbodies move by their velocity; overlapping colliders send the trigger
+// around its object. Rigidbodies move by their velocity, less their drag; overlapping colliders send the trigger
 // and collision messages once per new contact; rays and spheres find colliders.
 using System;
 using System.Collections.Generic;
@@ -30,6 +30,8 @@ namespace UnityEngine {
 		public bool isKinematic;
 		public Vector3 velocity;
 		public float mass = 1;
+		/// <summary>The share of its velocity that a body loses each second.</summary>
+		public float drag;
 
 		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force) {
 			if (isKinematic) {
@@ -78,6 +80,7 @@ namespace UnityEngine {
 		internal static void Step() {
 			foreach (var rb in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList()) {
 				if (!rb.isKinematic) {
+					rb.velocity *= Math.Max(0, 1 - rb.drag * Time.deltaTime);
 					rb.transform.position += rb.velocity * Time.deltaTime;
 				}
 			}
