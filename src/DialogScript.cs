@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -82,6 +83,16 @@ public class DialogScript : MonoBehaviour
         dialogText.text = " ";
 
         StartCoroutine("PlayText");
+    }
+
+    IEnumerator PlayText()
+    {
+        // Types the story one character every speed seconds.
+        foreach (char letter in story)
+        {
+            dialogText.text += letter;
+            yield return new WaitForSeconds(speed);
+        }
     }
 
     public void hideDialog()

@@ -19,11 +19,11 @@ public static class GameConstants
     public static int toggleAdCheck = 1;
 
     /// <summary>
-    /// Indexed by activeLevel, so entry 0 is unused for levels starting at 1; 16 entries cover
-    /// levels up to 15.
+    /// Indexed by activeLevel, so entry 0 is unused for levels starting at 1; 21 entries cover
+    /// levels up to 20.
     /// </summary>
     public static int[] killTargets = { 1, 2, 3, 4, 15, 6, 7, 8, 35,10
-    ,11,12,40,14,45,50};
+    ,11,12,40,14,45,50,16,17,18,19,20};
     /// <summary>
     /// 15 entries; indexing by level 15 would go out of range if it is used that way.
     /// </summary>

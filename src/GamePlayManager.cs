@@ -200,16 +200,15 @@ public class GamePlayManager : MonoBehaviour {
     }
 
     public void forceEffect(GameObject obj) {
-        // The blast is centred on this manager's transform, not on obj. It reaches 5 units and
-        // pushes at force 1000.
-        Collider[] hitColliders = Physics.OverlapSphere(transform.position, 5f);
+        // The blast is centred on obj. It reaches 5 units and pushes at force 1000.
+        Collider[] hitColliders = Physics.OverlapSphere(obj.transform.position, 5f);
 
         foreach (Collider col in hitColliders) {
             Rigidbody rb = col.GetComponent<Rigidbody>();
 
             if (rb != null) {
                 rb.isKinematic = false;
-                rb.AddExplosionForce(1000, transform.position, 5f);
+                rb.AddExplosionForce(1000, obj.transform.position, 5f);
             }
         }
     }
@@ -668,8 +667,7 @@ public class GamePlayManager : MonoBehaviour {
                 GameConstants.toggleAdCheck = 1;
             }
 
-            // activeLevel - 1 is logged although nextLevel has not yet run here.
-            Analytics.LogLevelComplete(GameConstants.activeLevel - 1);
+            Analytics.LogLevelComplete(GameConstants.activeLevel);
             levelCompletePanel.SetActive(true);
             GameConstants.isLevelComplete = true;
             // nextLevel advances activeLevel before timeScale is set to 0, so restartGame has to

@@ -246,11 +246,11 @@ public class LevelSelection : MonoBehaviour {
 			PlayerPrefs.SetInt(GameConstants.car2,1);
 			PlayerPrefs.SetInt(GameConstants.car3,1);
 			PlayerPrefs.SetInt(GameConstants.car4,1);
+			PlayerPrefs.SetInt(GameConstants.unlockedLevels, 60);
 			checkLevelsAreLocked();
 			toggleStorePanel(false);
 			toggleLockPanel(false);
 
-			PlayerPrefs.SetInt(GameConstants.unlockedLevels, 60);
 
 			PlayerPrefs.Save();
 			TsAdsManager.HideAdmob();

@@ -10,6 +10,7 @@ public class PrivacyPolicy : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		GameConstants.privacyCount++;
 		// Acceptance is stored as 1, and any other value counts as not accepted.
 		if (PlayerPrefs.GetInt (GameConstants.privacy) == 1) {
 			privacyPanel.SetActive (false);
