@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -43,5 +44,29 @@ public abstract class GameTest : IDisposable {
 
 	protected static T Find<T>() where T : Object {
 		return Object.FindObjectOfType<T>();
+	}
+
+	protected static string Scene() {
+		return SceneManager.GetActiveScene().name;
+	}
+
+	protected int Count(string line) {
+		return Log.Split('\n').Count(l => l.TrimEnd() == line);
+	}
+
+	/// <summary>Moves an object onto another, as the player's controller does, and runs a frame.</summary>
+	protected static void MoveTo(string name, string target) {
+		var p = GameObject.Find(target).transform.position;
+		Do(FormattableString.Invariant($"move {name} {p.x} {p.y} {p.z}"));
+	}
+
+	/// <summary>Picks a level in level selection, unlocked if need be, and plays it.</summary>
+	protected static GamePlayManager Play(int level) {
+		if (PlayerPrefs.GetInt(GameConstants.unlockedLevels) < level) {
+			PlayerPrefs.SetInt(GameConstants.unlockedLevels, level);
+		}
+		SceneManager.LoadScene("LevelSelection");
+		Do("wait 0.1", "LevelSelection.selectLevel " + level, "LevelSelection.toGamePlay", "wait 0.1");
+		return Find<GamePlayManager>();
 	}
 }
