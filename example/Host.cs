@@ -16,12 +16,13 @@ public static class Host {
 	/// <summary>The seconds that one frame lasts.</summary>
 	public const float frameTime = 1 / 30f;
 
-	static bool quit;
+	static bool quit, loaded;
 
 	static Host() {
 		SceneManager.sceneLoaded += (scene, mode) => {
 			Console.WriteLine("Scene: " + scene.name);
 			Scenes.Build(scene.name);
+			loaded = true;
 		};
 		Application.quitting += () => quit = true;
 	}
@@ -73,7 +74,12 @@ public static class Host {
 				Tap(words);
 				break;
 		}
+		loaded = false;
 		Engine.Frame(frameTime);
+		// A scene loaded at the end of that frame starts in the next one.
+		if (loaded) {
+			Engine.Frame(frameTime);
+		}
 	}
 
 	public static void Wait(float seconds) {
