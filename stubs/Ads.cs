@@ -50,12 +50,9 @@ namespace GoogleMobileAds.Api {
 	}
 
 	public class Reward : EventArgs {
-		public string Type;
-		public double Amount;
 	}
 
 	public class AdFailedToLoadEventArgs : EventArgs {
-		public string Message;
 	}
 
 	public class RewardBasedVideoAd {
@@ -79,7 +76,7 @@ namespace GoogleMobileAds.Api {
 				OnAdLoaded?.Invoke(this, EventArgs.Empty);
 			}
 			else {
-				OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+				OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs());
 			}
 		}
 
@@ -91,7 +88,7 @@ namespace GoogleMobileAds.Api {
 			if (loaded) {
 				loaded = false;
 				Debug.Log("AdMob: rewarded video played");
-				OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
+				OnAdRewarded?.Invoke(this, new Reward());
 			}
 		}
 	}

@@ -26,7 +26,6 @@ namespace UnityEngine {
 		public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { ikPositions[(int)goal] = goalPosition; }
 		public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { ikRotations[(int)goal] = goalRotation; }
 		public Vector3 GetIKPosition(AvatarIKGoal goal) { return ikPositions[(int)goal]; }
-		public float GetIKPositionWeight(AvatarIKGoal goal) { return ikWeights[(int)goal]; }
 	}
 
 	public class AudioSource : Behaviour {
@@ -68,11 +67,7 @@ namespace UnityEngine {
 	}
 
 	public class LineRenderer : Renderer {
-
-		Vector3[] positions = new Vector3[2];
-
-		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
-		public Vector3 GetPosition(int index) { return positions[index]; }
+		public void SetPosition(int index, Vector3 position) { }
 	}
 }
 

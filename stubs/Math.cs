@@ -50,8 +50,6 @@ namespace UnityEngine {
 
 		public Vector3 eulerAngles;
 
-		public static Quaternion identity { get { return new Quaternion(); } }
-
 		public static Vector3 operator *(Quaternion q, Vector3 v) {
 			double z = q.eulerAngles.z * Mathf.Deg2Rad, x = q.eulerAngles.x * Mathf.Deg2Rad, y = q.eulerAngles.y * Mathf.Deg2Rad;
 			v = new Vector3((float)(v.x * Math.Cos(z) - v.y * Math.Sin(z)), (float)(v.x * Math.Sin(z) + v.y * Math.Cos(z)), v.z);

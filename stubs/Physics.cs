@@ -20,7 +20,6 @@ namespace UnityEngine {
 
 	public class Collision {
 		public GameObject gameObject;
-		public Collider collider;
 	}
 
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
@@ -29,7 +28,6 @@ namespace UnityEngine {
 
 		public bool isKinematic;
 		public Vector3 velocity;
-		public float mass = 1;
 		/// <summary>The share of its velocity that a body loses each second.</summary>
 		public float drag;
 
@@ -37,9 +35,8 @@ namespace UnityEngine {
 			if (isKinematic) {
 				return;
 			}
-			// Force and Acceleration act over one physics step of 0.02 s; Impulse and Force are divided by mass.
-			float scale = mode == ForceMode.Force || mode == ForceMode.Acceleration ? 0.02f : 1;
-			velocity += force * scale / (mode == ForceMode.Force || mode == ForceMode.Impulse ? mass : 1);
+			// Every body weighs 1. Force and Acceleration act over one physics step of 0.02 s.
+			velocity += force * (mode == ForceMode.Force || mode == ForceMode.Acceleration ? 0.02f : 1);
 		}
 
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius) {
@@ -103,8 +100,8 @@ namespace UnityEngine {
 						Touch(b, "OnTriggerEnter", a);
 					}
 					else if (a.GetComponentInParent<Rigidbody>() != null || b.GetComponentInParent<Rigidbody>() != null) {
-						Touch(a, "OnCollisionEnter", new Collision { gameObject = b.gameObject, collider = b });
-						Touch(b, "OnCollisionEnter", new Collision { gameObject = a.gameObject, collider = a });
+						Touch(a, "OnCollisionEnter", new Collision { gameObject = b.gameObject });
+						Touch(b, "OnCollisionEnter", new Collision { gameObject = a.gameObject });
 					}
 				}
 			}
