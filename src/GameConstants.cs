@@ -19,11 +19,11 @@ public static class GameConstants
     public static int toggleAdCheck = 1;
 
     /// <summary>
-    /// Indexed by activeLevel, so entry 0 is unused for levels starting at 1; 21 entries cover
-    /// levels up to 20.
+    /// Indexed by activeLevel, so entry 0 is unused for levels starting at 1; 22 entries cover
+    /// levels up to 20, and 21, which activeLevel becomes once level 20 is complete.
     /// </summary>
     public static int[] killTargets = { 1, 2, 3, 4, 15, 6, 7, 8, 35,10
-    ,11,12,40,14,45,50,16,17,18,19,20};
+    ,11,12,40,14,45,50,16,17,18,19,20,21};
     /// <summary>
     /// 15 entries; indexing by level 15 would go out of range if it is used that way.
     /// </summary>

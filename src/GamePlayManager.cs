@@ -404,7 +404,7 @@ public class GamePlayManager : MonoBehaviour {
             oneTimeCheck = true;
         }
 
-        if (GameConstants.activeLevel == 8 && GameConstants.enemyDeadCount == 35) {
+        if (GameConstants.activeLevel == 8 && GameConstants.enemyDeadCount >= 35) {
             Time.timeScale = 0.5f;
             Invoke("LevelComplete", 1.5f);
             oneTimeCheck = true;

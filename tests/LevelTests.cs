@@ -102,6 +102,12 @@ public class LevelTests : GameTest {
 		Assert.Equal(17, GameConstants.activeLevel);
 		PlayerPrefs.path = PlayerPrefs.path;
 		Assert.Equal(17, PlayerPrefs.GetInt(GameConstants.unlockedLevels));
+
+		gpm = Play(20);
+		MoveTo("Player", "SafePoint20");
+		Do("wait 3.1");
+		Assert.True(gpm.levelCompletePanel.activeSelf);
+		Assert.DoesNotContain("Exception", Log);
 	}
 
 	[Fact]
@@ -118,13 +124,13 @@ public class LevelTests : GameTest {
 	}
 
 	[Theory]
-	[InlineData(4, 15, "car1")]
-	[InlineData(8, 35, "car2")]
-	[InlineData(12, 40, "car3")]
-	[InlineData(15, 51, "car4")]
-	public void KillTargetsCompleteTheirLevelAndUnlockACarOnce(int level, int kills, string car) {
+	[InlineData(4, 14, 15, "car1")]
+	[InlineData(8, 34, 37, "car2")]
+	[InlineData(12, 39, 40, "car3")]
+	[InlineData(15, 49, 51, "car4")]
+	public void KillTargetsCompleteTheirLevelAndUnlockACarOnce(int level, int before, int kills, string car) {
 		var gpm = Play(level);
-		GameConstants.enemyDeadCount = kills - 1;
+		GameConstants.enemyDeadCount = before;
 		Do("wait 3");
 		Assert.False(gpm.levelCompletePanel.activeSelf);
 		GameConstants.enemyDeadCount = kills;
