@@ -31,7 +31,13 @@ public static class Host {
 		Launch();
 		string line;
 		while (!quit && (line = Console.ReadLine()) != null) {
-			Run(line);
+			// A line that can't be carried out is logged, and the next one is read.
+			try {
+				Run(line);
+			}
+			catch (Exception e) {
+				Debug.LogError(line + ": " + e.Message);
+			}
 		}
 		if (!quit) {
 			Application.Quit();
