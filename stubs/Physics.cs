@@ -71,11 +71,11 @@ namespace UnityEngine {
 		}
 
 		static List<Collider> Colliders() {
-			return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+			return Engine.Active<Collider>().Where(c => c.enabled).ToList();
 		}
 
 		internal static void Step() {
-			foreach (var rb in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList()) {
+			foreach (var rb in Engine.Active<Rigidbody>().ToList()) {
 				if (!rb.isKinematic) {
 					rb.velocity *= Math.Max(0, 1 - rb.drag * Time.deltaTime);
 					rb.transform.position += rb.velocity * Time.deltaTime;
