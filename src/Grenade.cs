@@ -76,8 +76,8 @@ public class Grenade : MonoBehaviour {
                     col.gameObject.GetComponentInParent<EnemyAI>().ragDollZombie.transform.parent = null;
                     col.gameObject.GetComponentInParent<EnemyAI>().ragDollZombie.SetActive(true);
                     col.gameObject.GetComponentInParent<EnemyAI>().die();
-                    col.gameObject.GetComponentInParent<EnemyAI>().gameObject.SetActive(false);
                     Destroy(col.gameObject.GetComponentInParent<EnemyAI>().ragDollZombie, 5f);
+                    col.gameObject.GetComponentInParent<EnemyAI>().gameObject.SetActive(false);
                 }
 
             }

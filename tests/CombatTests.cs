@@ -80,6 +80,9 @@ public class CombatTests : GameTest {
 		Assert.Null(GameObject.Find("Boss2"));
 		Assert.True(GameObject.Find("Ragdoll").activeInHierarchy);
 		Assert.False(Zombie("Zombie15-0").GetComponent<Rigidbody>().isKinematic);
+		Do("wait 3.5");
+		Assert.Null(GameObject.Find("Ragdoll"));
+		Assert.DoesNotContain("Exception", Log);
 
 		Do("GamePlayManager.throwGrenade");
 		Assert.False(gpm.grenadeBtn.activeSelf);
