@@ -75,6 +75,9 @@ public class GamePlayManager : MonoBehaviour {
         GameConstants.hitCount = 0;
         GameConstants.bulletCount = 0;
         GameConstants.lastEnemyCheck = false;
+        GameConstants.pauseCheck = false;
+        GameConstants.entryCheck = false;
+        GameConstants.grenadeCheck = false;
 
         // Each level starts with two grenades, whatever was left over from the last one.
         GameConstants.grenadeCount = 2;

@@ -88,6 +88,10 @@ public class LevelTests : GameTest {
 		Assert.Equal((1f, false, true), (Time.timeScale, gpm.pausePanel.activeSelf, GameConstants.pauseCheck));
 		Do("wait 0.5");
 		Assert.False(GameConstants.pauseCheck);
+
+		// A restart from the pause panel, paused while reloading and throwing, starts clear.
+		Do("GamePlayManager.toggleShooting true", "wait 2.5", "GamePlayManager.toggleShooting false", "GamePlayManager.throwGrenade", "GamePlayManager.pauseGame", "GamePlayManager.restartGame");
+		Assert.Equal((false, false, false), (GameConstants.pauseCheck, GameConstants.entryCheck, GameConstants.grenadeCheck));
 	}
 
 	[Fact]
