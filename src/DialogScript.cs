@@ -77,6 +77,7 @@ public class DialogScript : MonoBehaviour
         // Controls are turned off while the objective is read.
         gpm.playerControls.SetActive(false);
         this.gameObject.SetActive(true);
+        gpm.dialogScript.GetComponent<Button>().interactable = true;
         gpm.mainCanvas.SetActive(false);
         story = textToShow;
         // A single space clears the old text; PlayText is started by name.

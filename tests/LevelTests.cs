@@ -55,6 +55,9 @@ public class LevelTests : GameTest {
 		Do("DialogScript.hideDialog", "wait 1");
 		Assert.True(dialog.GetComponent<Animator>().GetBool("complete"));
 		Assert.True(gpm.mainCanvas.activeSelf);
+
+		dialog.showObjectiveBox("Go");
+		Assert.True(dialog.GetComponent<UnityEngine.UI.Button>().interactable);
 	}
 
 	[Fact]
