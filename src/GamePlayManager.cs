@@ -392,16 +392,16 @@ public class GamePlayManager : MonoBehaviour {
         }
 
 
-        // These levels end on a fixed kill count, not on isLevelComplete. While the count holds,
+        // These levels end on a kill target, not on isLevelComplete. Once the count reaches it,
         // the checks keep running every frame and call Invoke again each time. adCheck in
         // LevelComplete stops any repeat completion.
-        if (GameConstants.activeLevel == 4 && GameConstants.enemyDeadCount == 15) {
+        if (GameConstants.activeLevel == 4 && GameConstants.enemyDeadCount >= 15) {
             Time.timeScale = 0.5f;
             Invoke("LevelComplete", 1.5f);
             oneTimeCheck = true;
         }
 
-        if (GameConstants.activeLevel == 12 && GameConstants.enemyDeadCount == 40) {
+        if (GameConstants.activeLevel == 12 && GameConstants.enemyDeadCount >= 40) {
             Time.timeScale = 0.5f;
             Invoke("LevelComplete", 1.5f);
             oneTimeCheck = true;

@@ -131,9 +131,9 @@ public class LevelTests : GameTest {
 	}
 
 	[Theory]
-	[InlineData(4, 14, 15, "car1")]
+	[InlineData(4, 14, 16, "car1")]
 	[InlineData(8, 34, 37, "car2")]
-	[InlineData(12, 39, 40, "car3")]
+	[InlineData(12, 39, 41, "car3")]
 	[InlineData(15, 49, 51, "car4")]
 	public void KillTargetsCompleteTheirLevelAndUnlockACarOnce(int level, int before, int kills, string car) {
 		var gpm = Play(level);
