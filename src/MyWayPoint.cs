@@ -57,9 +57,8 @@ public class MyWayPoint : MonoBehaviour {
 					}
 				}
 			} else {
-				// Random mode draws the index from the waypoints array length, not from the path's
-				// child count.
-				num = Random.Range (0, waypoints.Length);
+				// Random mode draws the next index from the path's children.
+				num = Random.Range (0, path.transform.childCount);
 			}
 		}
 	}
