@@ -116,7 +116,7 @@ public class EnemyAI : MonoBehaviour
     {
         // Health and slider are reduced by the same amount and can fall below zero.
         currentHealth -= damageAmount;
-        GameObject clone = Instantiate(bloodSplash, bloodPoint.transform.position, bloodPoint.transform.rotation) as GameObject;
+        GameObject clone = Instantiate(bloodSplash, bloodPoint.transform.position, bloodPoint.transform.rotation);
         clone.transform.parent = bloodPoint.transform;
         // Blood effect is parented to bloodPoint so it follows the zombie and is removed after 2
         // seconds.

@@ -49,10 +49,10 @@ public class LevelManager : MonoBehaviour {
 		for(int i =0; i<3;i++){
 			int rand = Random.Range(0,2);
 			if(rand == 0){
-			GameObject go = (GameObject)Instantiate(Zombies[Random.Range(0,3)],level6LeftSP.transform.position,level6LeftSP.transform.rotation);
+			Instantiate(Zombies[Random.Range(0,3)],level6LeftSP.transform.position,level6LeftSP.transform.rotation);
 			}
 			else{
-			GameObject go = (GameObject)Instantiate(Zombies[Random.Range(0,3)],level6RightSP.transform.position,level6RightSP.transform.rotation);
+			Instantiate(Zombies[Random.Range(0,3)],level6RightSP.transform.position,level6RightSP.transform.rotation);
 			}
 		}
 
@@ -62,10 +62,10 @@ public class LevelManager : MonoBehaviour {
 		for(int i =0; i<5;i++){
 			int rand = Random.Range(0,2);
 			if(rand == 0){
-				GameObject go = (GameObject)Instantiate(Zombies[Random.Range(0,4) == 2 ? 3:0],level8LeftSP.transform.position,level8LeftSP.transform.rotation);
+				Instantiate(Zombies[Random.Range(0,4) == 2 ? 3:0],level8LeftSP.transform.position,level8LeftSP.transform.rotation);
 			}
 			else{
-				GameObject go = (GameObject)Instantiate(Zombies[Random.Range(0,4) == 2 ? 3:0],level8RightSP.transform.position,level8RightSP.transform.rotation);
+				Instantiate(Zombies[Random.Range(0,4) == 2 ? 3:0],level8RightSP.transform.position,level8RightSP.transform.rotation);
 			}
 		}
 
@@ -75,10 +75,10 @@ public class LevelManager : MonoBehaviour {
 		for(int i =0; i<4;i++){
 			int rand = Random.Range(0,2);
 			if(rand == 0){
-				GameObject go = (GameObject)Instantiate(Zombies[Random.Range(0,5)],level10LeftSP.transform.position,level10LeftSP.transform.rotation);
+				Instantiate(Zombies[Random.Range(0,5)],level10LeftSP.transform.position,level10LeftSP.transform.rotation);
 			}
 			else{
-				GameObject go = (GameObject)Instantiate(Zombies[Random.Range(0,5)],level10RightSP.transform.position,level10RightSP.transform.rotation);
+				Instantiate(Zombies[Random.Range(0,5)],level10RightSP.transform.position,level10RightSP.transform.rotation);
 			}
 		}
 
@@ -88,10 +88,10 @@ public class LevelManager : MonoBehaviour {
 		for(int i =0; i<5;i++){
 			int rand = Random.Range(0,2);
 			if(rand == 0){
-				GameObject go = (GameObject)Instantiate(Zombies[Random.Range(0,5)],level14LeftSP.transform.position,level14LeftSP.transform.rotation);
+				Instantiate(Zombies[Random.Range(0,5)],level14LeftSP.transform.position,level14LeftSP.transform.rotation);
 			}
 			else{
-				GameObject go = (GameObject)Instantiate(Zombies[Random.Range(0,5)],level14RightSP.transform.position,level14RightSP.transform.rotation);
+				Instantiate(Zombies[Random.Range(0,5)],level14RightSP.transform.position,level14RightSP.transform.rotation);
 			}
 		}
 
@@ -101,10 +101,10 @@ public class LevelManager : MonoBehaviour {
 		for(int i =0; i<5;i++){
 			int rand = Random.Range(0,2);
 			if(rand == 0){
-				GameObject go = (GameObject)Instantiate(Zombies[Random.Range(0,5)],level15LeftSP.transform.position,level15LeftSP.transform.rotation);
+				Instantiate(Zombies[Random.Range(0,5)],level15LeftSP.transform.position,level15LeftSP.transform.rotation);
 			}
 			else{
-				GameObject go = (GameObject)Instantiate(Zombies[Random.Range(0,5)],level15RightSP.transform.position,level15RightSP.transform.rotation);
+				Instantiate(Zombies[Random.Range(0,5)],level15RightSP.transform.position,level15RightSP.transform.rotation);
 			}
 		}
 
