@@ -64,14 +64,12 @@ public class RewardedVideo : MonoBehaviour {
 
 	public void HandleRewardBasedVideoFailedToLoad(object sender, AdFailedToLoadEventArgs args)
 	{
-		GamePlayManager gpm = FindObjectOfType<GamePlayManager> ();
 		Debug.Log("Admob RewardedVideo FailedToLoad");
 		Debug.Log("Admob RewardedVideo FailedToLoad 2");
 	}
 
 	public void HandleOnAdLoaded(object sender, EventArgs args)
 	{
-		GamePlayManager gpm = FindObjectOfType<GamePlayManager> ();
 		Debug.Log("OnAdLoaded event received.");
 		Debug.Log("OnAdLoaded event received. 2");
 	}
