@@ -170,10 +170,9 @@ public class LevelSelection : MonoBehaviour {
 	public void selectLevel(int num){
 		btnSound.Play();
 		btnPressed = true;
-		bool isLocked = false;
-		isLocked = checkIfLocked(num);
+		bool isUnlocked = checkIfLocked(num);
 
-		if(isLocked){
+		if(isUnlocked){
 			GameConstants.activeLevel = num;
 		}
 		else{
