@@ -216,7 +216,7 @@ public class GamePlayManager : MonoBehaviour {
         }
     }
 
-    public void test() {
+    public void spawnGrenade() {
         // The grenade spawns at equipPoint and gets an instant velocity change of throwForce along
         // its forward axis. With the default of 50, it leaves at 50 units per second whatever its
         // mass.
@@ -255,7 +255,7 @@ public class GamePlayManager : MonoBehaviour {
                 grenadeTxt.GetComponentInParent<Button>().gameObject.SetActive(false);
             }
             // The grenade spawns 0.5 s after the throw animation starts.
-            Invoke("test", 0.5f);
+            Invoke("spawnGrenade", 0.5f);
         }
     }
 
