@@ -473,8 +473,8 @@ public class GamePlayManager : MonoBehaviour {
 
     public void pauseGame() {
 
-        // pauseCheck stays set for 0.4 s after resume, because testing1 clears it. Input on the
-        // resume tap is then still treated as paused.
+        // pauseCheck stays set for 0.4 s after resume, because clearPauseCheck clears it. Input
+        // on the resume tap is then still treated as paused.
         GameConstants.pauseCheck = true;
         BtnSound.Play();
         Time.timeScale = 0f;
@@ -483,14 +483,14 @@ public class GamePlayManager : MonoBehaviour {
     }
 
     public void resumeGame() {
-        Invoke("testing1", 0.4f);
+        Invoke("clearPauseCheck", 0.4f);
         BtnSound.Play();
         Time.timeScale = 1f;
         updateCheck = true;
         pausePanel.SetActive(false);
     }
 
-	public void testing1() {
+	public void clearPauseCheck() {
 		GameConstants.pauseCheck = false;
 	}
 
