@@ -126,7 +126,7 @@ public static class GameConstants
     public static bool pauseCheck = false;
 
     public static bool lastEnemyCheck = false;
-    public static bool entryCheck = false;
+    public static bool isReloading = false;
     public static float throttle = 0;
     public static bool drillerCheck = false;
 

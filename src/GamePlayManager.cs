@@ -76,7 +76,7 @@ public class GamePlayManager : MonoBehaviour {
         GameConstants.bulletCount = 0;
         GameConstants.lastEnemyCheck = false;
         GameConstants.pauseCheck = false;
-        GameConstants.entryCheck = false;
+        GameConstants.isReloading = false;
         GameConstants.grenadeCheck = false;
 
         // Each level starts with two grenades, whatever was left over from the last one.
@@ -375,14 +375,14 @@ public class GamePlayManager : MonoBehaviour {
             reverseCheck = true;
         }
 
-        if (GameConstants.entryCheck) {
+        if (GameConstants.isReloading) {
             reloadingBar.gameObject.SetActive(true);
             // reloadingAmount is added per second. With the default of 1, reaching 99 from the
             // reset value of 1 takes about 98 seconds.
             reloadingBar.value += reloadingAmount * Time.deltaTime;
 
             if (reloadingBar.value >= 99) {
-                GameConstants.entryCheck = false;
+                GameConstants.isReloading = false;
             }
 
         }

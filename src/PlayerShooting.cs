@@ -71,19 +71,19 @@ public class PlayerShooting : MonoBehaviour {
 
 	public void Shoot ()
 	{
-		// Once entryCheck is set, every call returns here until something else clears it.
-		if (GameConstants.entryCheck) {
+		// Once isReloading is set, every call returns here until something else clears it.
+		if (GameConstants.isReloading) {
 			
 			return;
 		}
 		// Reset the timer.
 		timer = 0f;
 
-		// With a limit of N, N shots fire. The next call resets the count and sets entryCheck
+		// With a limit of N, N shots fire. The next call resets the count and sets isReloading
 		// instead of firing.
 		if (activeBulletCount >= bulletLimit) {
 			activeBulletCount = 0;
-			GameConstants.entryCheck = true;
+			GameConstants.isReloading = true;
 			return;
 		}
 

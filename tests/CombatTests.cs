@@ -23,13 +23,13 @@ public class CombatTests : GameTest {
 		Assert.True(pistol.GetComponent<ParticleSystem>().isPlaying);
 
 		Do("wait 2");
-		Assert.True(GameConstants.entryCheck);
+		Assert.True(GameConstants.isReloading);
 		Assert.Equal(0, pistol.activeBulletCount);
 		Assert.True(gpm.reloadingBar.gameObject.activeSelf);
 		Assert.InRange(gpm.reloadingBar.value, 2, 98);
 
 		Do("wait 2.5");
-		Assert.False(GameConstants.entryCheck);
+		Assert.False(GameConstants.isReloading);
 		Assert.False(gpm.reloadingBar.gameObject.activeSelf);
 		Assert.InRange(pistol.activeBulletCount, 1, 12);
 

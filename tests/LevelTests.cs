@@ -94,7 +94,7 @@ public class LevelTests : GameTest {
 
 		// A restart from the pause panel, paused while reloading and throwing, starts clear.
 		Do("GamePlayManager.toggleShooting true", "wait 2.5", "GamePlayManager.toggleShooting false", "GamePlayManager.throwGrenade", "GamePlayManager.pauseGame", "GamePlayManager.restartGame");
-		Assert.Equal((false, false, false), (GameConstants.pauseCheck, GameConstants.entryCheck, GameConstants.grenadeCheck));
+		Assert.Equal((false, false, false), (GameConstants.pauseCheck, GameConstants.isReloading, GameConstants.grenadeCheck));
 	}
 
 	[Fact]
