@@ -325,25 +325,25 @@ public class GamePlayManager : MonoBehaviour {
     public void logGameTime() {
         // Time.time counts seconds since startup, so this is the whole session in minutes. Only
         // the highest bucket is logged: 4.5 minutes gives "GreaterThanFour" with value 4.5.
-        float temp = (Time.time / 60);
+        float minutes = Time.time / 60;
 
-        if (temp > 5) {
-            Analytics.LogEvent("GamePlay", "MinutesPlayed:GreaterThanFive", temp);
+        if (minutes > 5) {
+            Analytics.LogEvent("GamePlay", "MinutesPlayed:GreaterThanFive", minutes);
         } 
-        else if (temp > 4) {
-            Analytics.LogEvent("GamePlay", "MinutesPlayed:GreaterThanFour", temp);
+        else if (minutes > 4) {
+            Analytics.LogEvent("GamePlay", "MinutesPlayed:GreaterThanFour", minutes);
         }
-        else if (temp > 3) {
-            Analytics.LogEvent("GamePlay", "MinutesPlayed:GreaterThanThree", temp);
+        else if (minutes > 3) {
+            Analytics.LogEvent("GamePlay", "MinutesPlayed:GreaterThanThree", minutes);
         }
-        else if (temp > 2) {
-            Analytics.LogEvent("GamePlay", "MinutesPlayed:GreaterThanTwo", temp);
+        else if (minutes > 2) {
+            Analytics.LogEvent("GamePlay", "MinutesPlayed:GreaterThanTwo", minutes);
         }
-        else if (temp > 1) {
-            Analytics.LogEvent("GamePlay", "MinutesPlayed:GreaterThanOne", temp);
+        else if (minutes > 1) {
+            Analytics.LogEvent("GamePlay", "MinutesPlayed:GreaterThanOne", minutes);
         }
-        else if (temp > 0) {
-            Analytics.LogEvent("GamePlay", "MinutesPlayed:GreaterThanZero", temp);
+        else if (minutes > 0) {
+            Analytics.LogEvent("GamePlay", "MinutesPlayed:GreaterThanZero", minutes);
         }
     }
 
