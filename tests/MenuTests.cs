@@ -109,7 +109,7 @@ public class MenuTests : GameTest {
 			if (screen == "LevelSelection") {
 				Do("MainMenu.toLevelSelection", "LevelSelection.selectLevel 20");
 			}
-			var target = (MonoBehaviour)Object.FindObjectOfType(typeof(MainMenu).Assembly.GetType(screen));
+			var target = Object.FindObjectOfType(typeof(MainMenu).Assembly.GetType(screen));
 			target.GetType().GetMethod("onSuccess").Invoke(target, new object[] { new Sdkbox.Product { id = id, name = id } });
 
 			PlayerPrefs.path = PlayerPrefs.path;
